@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net.NetworkInformation;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
@@ -14,6 +15,9 @@ namespace SophiaScriptWrapper
 {
     public partial class MainWindow : Window
     {
+        private dynamic arrayJSONWL;
+        private List<SSWLanguage> listSSWLanguage;
+
         private void GetWrapperLocalizationsVariables()
         {
             foreach (dynamic languageMenu in arrayJSONWL)

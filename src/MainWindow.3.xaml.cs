@@ -1,8 +1,11 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using DCheckBox = System.Windows.Controls.CheckBox;
 using DComboBox = System.Windows.Controls.ComboBox;
 using DLabel = System.Windows.Controls.Label;
@@ -66,6 +69,78 @@ namespace SophiaScriptWrapper
             // Runs last because it reads the collections filled by the three steps above.
             AddControlsToAllTabs();
         }
+
+        private void ClearStackPanels()
+        {
+            foreach (StackPanel stackPanel in listStackPanels)
+            {
+                stackPanel.Children.Clear();
+            }
+        }
+
+        /// <summary>
+        /// Reads Config/&lt;dataVersion&gt;_&lt;winVer&gt;.json: one entry a function, with its section, its
+        /// kind of control ("cmb" or "chk") and its args.
+        /// </summary>
+        private JArray ReadFunctions(string dataVersion, string winVer)
+        {
+            return JArray.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", dataVersion + "_" + winVer + ".json")));
+        }
+
+        private Section FindSection(JToken function)
+        {
+            return listSections[listStringSectionsNames.IndexOf((string)function["Section"])];
+        }
+
+        private void GetAllFunctionNamesWithTags(string dataVersion, string winVer)
+        {
+            foreach (JToken function in ReadFunctions(dataVersion, winVer))
+            {
+                Section section = FindSection(function);
+                string functionName = (string)function["Function"];
+                List<string> args = function["Args"].ToObject<List<string>>();
+                foreach (string arg in args)
+                {
+                    section.AllFunctionsList.Add(functionName + " " + arg);
+                }
+                // A check box function with several args is special: it gets a check box per arg.
+                if ((string)function["Control"] == "chk" && args.Count > 1)
+                {
+                    section.SDictStringListString[functionName] = args;
+                }
+            }
+        }
+
+        private void GetAllFunctionNamesOnlyIntoSections_FillGlobalListStringVariableAllFunctionNamesOnly_GetAllFunctionsThatNeedOwnToolTip(string dataVersion, string winVer)
+        {
+            foreach (JToken function in ReadFunctions(dataVersion, winVer))
+            {
+                Section section = FindSection(function);
+                string functionName = (string)function["Function"];
+                section.ListStringFunctionNamesOnly.Add(functionName);
+                // A single check box has its tooltip under the bare function name.
+                if ((string)function["Control"] == "chk" && ((JArray)function["Args"]).Count == 1)
+                {
+                    section.ListStringFunctionNamesThatNeedOwnToolTip.Add(functionName);
+                }
+            }
+        }
+
+        private void ClearListStringsSpecialFunctions_CreateDictStringBooleanSpecialFunctions_CreateListStringSpecialFunctions()
+        {
+            foreach (Section section in listSections)
+            {
+                section.ListStringSpecialFunctions.Clear();
+                foreach (string functionName in section.ListStringFunctionNamesOnly)
+                {
+                    section.DictStringBooleanSpecialFunctions[functionName] = section.SDictStringListString.ContainsKey(functionName);
+                    if (section.DictStringBooleanSpecialFunctions[functionName])
+                    {
+                        section.ListStringSpecialFunctions.Add(functionName);
+                    }
+                }
+            }
+        }
         #endregion
         /// <summary>
         /// Returns "light" or "dark" for the current user's app theme.
@@ -92,6 +167,64 @@ namespace SophiaScriptWrapper
             for (int i = 0; i < listSections.Count; i++)
             {
                 AddControlsToTab(listSections[i], listStringSectionsNames[i], listStackPanels[i]);
+            }
+        }
+
+        /// <summary>
+        /// Adds a row per function of the section: a label with its name, then a check box per arg
+        /// (special function), one check box (own tooltip) or a combo box that starts at Skip.
+        /// </summary>
+        private void AddControlsToTab(Section section, string sectionName, StackPanel stackPanel)
+        {
+            double labelWidth = double.Parse(sectionName == "Context menu" ? currentSSWLanguage.WidthLabelContextTabInPixels : currentSSWLanguage.WidthLabelInPixels);
+            string comboBoxWidth = currentSSWLanguage.WidthComboBoxInPixels;
+            if (sectionName == "System")
+            {
+                comboBoxWidth = currentSSWLanguage.WidthComboBoxSystemTabInPixels;
+            }
+            else if (sectionName == "Start menu")
+            {
+                comboBoxWidth = currentSSWLanguage.WidthComboBoxStartMenuTabInPixels;
+            }
+
+            foreach (string functionName in section.ListStringFunctionNamesOnly)
+            {
+                StackPanel row = new StackPanel { Orientation = Orientation.Horizontal };
+                DLabel label = new DLabel { Content = functionName, Width = labelWidth };
+                section.Labels.Add(label);
+                row.Children.Add(label);
+                if (section.DictStringBooleanSpecialFunctions[functionName])
+                {
+                    section.DictStringListChk[functionName] = new List<DCheckBox>();
+                    foreach (string arg in section.SDictStringListString[functionName])
+                    {
+                        DCheckBox checkBox = new DCheckBox { Content = arg, Tag = functionName + " " + arg };
+                        section.DictStringListChk[functionName].Add(checkBox);
+                        row.Children.Add(checkBox);
+                    }
+                }
+                else if (section.ListStringFunctionNamesThatNeedOwnToolTip.Contains(functionName))
+                {
+                    DCheckBox checkBox = new DCheckBox { Tag = section.AllFunctionsList.Find(tag => tag.StartsWith(functionName + " ")) };
+                    section.CheckBoxes.Add(checkBox);
+                    row.Children.Add(checkBox);
+                }
+                else
+                {
+                    DComboBox comboBox = new DComboBox { Width = double.Parse(comboBoxWidth) };
+                    comboBox.Items.Add(new ComboBoxItem { Content = sSkip, Tag = sSkip });
+                    foreach (string tag in section.AllFunctionsList)
+                    {
+                        if (tag.StartsWith(functionName + " "))
+                        {
+                            comboBox.Items.Add(new ComboBoxItem { Content = tag.Substring(functionName.Length + 1), Tag = tag });
+                        }
+                    }
+                    comboBox.SelectedIndex = 0;
+                    section.ComboBoxes.Add(comboBox);
+                    row.Children.Add(comboBox);
+                }
+                stackPanel.Children.Add(row);
             }
         }
         #endregion

@@ -1,8 +1,11 @@
+using Microsoft.Win32;
 using ModernWpf;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -10,6 +13,88 @@ namespace SophiaScriptWrapper
 {
     public partial class MainWindow : Window
     {
+        private dynamic arrayJSONWAS;
+        private List<MenuItem> listMenuItemAS;
+        private List<SSWAccessibilityScale> listSSWAccessibilityScale;
+        public SSWAccessibilityScale currentSSWAccessibilityScale;
+        public static SSWLanguage currentSSWLanguage;
+        private string OSLanguage;
+        private string sScale;
+        private string sScaleUp;
+        private string sScaleDown;
+        private string sSkip;
+
+        public MainWindow()
+        {
+            InitializeComponent();
+            ThemeManager.Current.ApplicationTheme = ReturnLightDarkTheme() == "dark" ? ApplicationTheme.Dark : ApplicationTheme.Light;
+
+            // Environment.OSVersion reports Windows 8 to programs without a manifest, so the build
+            // number is read from the registry.
+            int currentBuild = Convert.ToInt32(Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion", "CurrentBuild", "0"));
+            windowsOSVersion = currentBuild >= 22000 ? "Windows_11" : "Windows_10";
+
+            listStringSectionsNames = new List<string> { "Privacy & Telemetry", "System", "Start menu", "Context menu" };
+            listStackPanels = new List<StackPanel> { stackPanelPrivacyTelemetry, stackPanelSystem, stackPanelStartMenu, stackPanelContextMenu };
+            listSections = new List<Section> { new Section(), new Section(), new Section(), new Section() };
+            listSSWLanguage = new List<SSWLanguage>();
+            listSSWAccessibilityScale = new List<SSWAccessibilityScale>();
+            listAllToolTips = new List<ToolTip>();
+
+            string configFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config");
+            arrayJSONWL = JArray.Parse(File.ReadAllText(Path.Combine(configFolder, "wrapper_localizations.json")));
+            arrayJSONWAS = JArray.Parse(File.ReadAllText(Path.Combine(configFolder, "wrapper_accessibility_scales.json")));
+
+            GetWrapperLocalizationsVariables();
+            GetLanguageTwoCharacterOfCurrentOperatingSystem();
+            currentSSWLanguage = listSSWLanguage.Find(language => language.Code == OSLanguage) ?? listSSWLanguage.Find(language => language.Code == "en");
+            SetupWrapperAccessibilityScaleListAndMenu();
+            RefreshLanguage(currentSSWLanguage);
+        }
+
+        /// <summary>
+        /// Makes the given language current and rebuilds the window's size, menus, tabs and
+        /// tooltips in it, at a scale of 100.
+        /// </summary>
+        public void RefreshLanguage(SSWLanguage language)
+        {
+            currentSSWLanguage = language;
+            if (!string.IsNullOrEmpty(language.WidthOfWrapperInPixels))
+            {
+                Width = double.Parse(language.WidthOfWrapperInPixels);
+            }
+            if (!string.IsNullOrEmpty(language.HeightOfWrapperInPixels))
+            {
+                Height = double.Parse(language.HeightOfWrapperInPixels);
+            }
+            GetLanguageAndSetCurrentSSWAccessibilityScaleTo100();
+            SetupWrapperAccessibilityScaleMakeMenu();
+            CreateAllTabsRefresh("default", windowsOSVersion);
+            listAllToolTips.Clear();
+            MakeToolTipListAllSections();
+            MakeToolTipDictAllSections();
+            AddToolTipToControls();
+            if (currentSSWAccessibilityScale != null)
+            {
+                currentSSWAccessibilityScale.AccessibilityScaleFunction(this, null);
+            }
+        }
+
+        private void GetLanguageTwoCharacterOfCurrentOperatingSystem()
+        {
+            OSLanguage = CultureInfo.InstalledUICulture.TwoLetterISOLanguageName;
+        }
+
+        private void GetLanguageAndSetCurrentSSWAccessibilityScaleTo100()
+        {
+            JObject ui = JObject.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Localizations", currentSSWLanguage.Folder, "ui.json")));
+            sScale = (string)ui["Scale"];
+            sScaleUp = (string)ui["ScaleUp"];
+            sScaleDown = (string)ui["ScaleDown"];
+            sSkip = (string)ui["Skip"];
+            SetCurrentSSWAccessibilityScaleTo100();
+        }
+
         public void SetupWrapperAccessibilityScaleListAndMenu()
         {
             // The menu and its item list are cleared first, so calling this again replaces the

@@ -6,12 +6,13 @@ using Microsoft.Win32;
 using Newtonsoft.Json;
 using ModernWpf;
 using MessageBox = ModernWpf.MessageBox;
-using ModernWpf.Media.Animation;
 
 namespace SophiaScriptWrapper
 {
     public partial class MainWindow : Window
     {
+        public List<ToolTip> listAllToolTips;
+
         private void MakeToolTipListAllSections()
         {
             foreach (Section section in listSections)

@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace SophiaScriptWrapper
+{
+    public partial class App : Application
+    {
+    }
+}
