@@ -55,43 +55,43 @@ namespace SophiaScriptWrapper
                                     }
 
                                     string WindowContent = "";
-                                    if (lang.Code != null)
+                                    if (lang.WidthOfWrapperInPixels != null)
                                     {
                                         WindowContent = lang.WidthOfWrapperInPixels;
                                     }
 
                                     string WindowFooter = "";
-                                    if (lang.Code != null)
+                                    if (lang.HeightOfWrapperInPixels != null)
                                     {
                                         WindowFooter = lang.HeightOfWrapperInPixels;
                                     }
 
                                     string WindowNotify = "";
-                                    if (lang.Code != null)
+                                    if (lang.WidthLabelInPixels != null)
                                     {
                                         WindowNotify = lang.WidthLabelInPixels;
                                     }
 
                                     string ContextPanel1 = "";
-                                    if (lang.Code != null)
+                                    if (lang.WidthLabelContextTabInPixels != null)
                                     {
                                         ContextPanel1 = lang.WidthLabelContextTabInPixels;
                                     }
 
                                     string ContextPanel2 = "";
-                                    if (lang.Code != null)
+                                    if (lang.WidthComboBoxInPixels != null)
                                     {
                                         ContextPanel2 = lang.WidthComboBoxInPixels;
                                     }
 
                                     string SystemPanel1 = "";
-                                    if (lang.Code != null)
+                                    if (lang.WidthComboBoxSystemTabInPixels != null)
                                     {
                                         SystemPanel1 = lang.WidthComboBoxSystemTabInPixels;
                                     }
 
                                     string SMenuPanel1 = "";
-                                    if (lang.Code != null)
+                                    if (lang.WidthComboBoxStartMenuTabInPixels != null)
                                     {
                                         SMenuPanel1 = lang.WidthComboBoxStartMenuTabInPixels;
                                     }

@@ -64,7 +64,7 @@ namespace SophiaScriptWrapper
                 currSection.ListChkchkalterUWPFAU = new List<Chkchkalter>();
             }
             GetAllFunctionNamesWithTags(dataVersion, winVer);
-            GetAllFunctionNamesOnlyIntoSections_FillGlobalListStringVariableAllFunctionNamesOnly_GetAllFunctionsThatNeedOwnToolTip("default", windowsOSVersion); // fill allFunctionNames Variable
+            GetAllFunctionNamesOnlyIntoSections_FillGlobalListStringVariableAllFunctionNamesOnly_GetAllFunctionsThatNeedOwnToolTip(dataVersion, winVer); // fill allFunctionNames Variable
             ClearListStringsSpecialFunctions_CreateDictStringBooleanSpecialFunctions_CreateListStringSpecialFunctions();
             // Runs last because it reads the collections filled by the three steps above.
             AddControlsToAllTabs();
@@ -149,9 +149,9 @@ namespace SophiaScriptWrapper
         {
             string lightDarkTheme = "light";
 
-            // A missing AppsUseLightTheme value yields 2, so only a stored 0 gives "dark"; 1, 2 or
-            // any other number keeps "light".
-            int currentUser = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\Microsoft\\Windows\\CurrentVersion\\Themes\\Personalize", "AppsUseLightTheme", 2); // The default value is "2" because it's invalid value here on purpouse
+            // A missing AppsUseLightTheme value or Personalize key yields 2, so only a stored 0 gives
+            // "dark"; 1, 2 or any other number keeps "light".
+            int currentUser = (int)(Registry.GetValue("HKEY_CURRENT_USER\\Software\\Microsoft\\Windows\\CurrentVersion\\Themes\\Personalize", "AppsUseLightTheme", 2) ?? 2); // The default value is "2" because it's invalid value here on purpouse
             if (currentUser == 0)
             {
                 lightDarkTheme = "dark";

@@ -97,10 +97,11 @@ namespace SophiaScriptWrapper
 
         public void SetupWrapperAccessibilityScaleListAndMenu()
         {
-            // The menu and its item list are cleared first, so calling this again replaces the
-            // entries instead of adding duplicates.
+            // The menu, its item list and the scale list are cleared first, so calling this again
+            // replaces the entries instead of adding duplicates.
             menuAccessibility.Items.Clear();
             listMenuItemAS = new List<MenuItem>();
+            listSSWAccessibilityScale.Clear();
             foreach (var item in arrayJSONWAS)
             {
                 try
@@ -150,13 +151,15 @@ namespace SophiaScriptWrapper
                                 }
                             }
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
+                            ModernWpf.MessageBox.Show("Error: " + item2.ToString() + " : " + ex.Message.ToString());
                         }
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    ModernWpf.MessageBox.Show("Error: " + item.ToString() + " : " + ex.Message.ToString());
                 }
             }
             // The language is read and the current scale is set to 100 before the menu is built,
