@@ -6,9 +6,6 @@ using System.Windows.Controls;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using DCheckBox = System.Windows.Controls.CheckBox;
-using DComboBox = System.Windows.Controls.ComboBox;
-using DLabel = System.Windows.Controls.Label;
 
 namespace SophiaScriptWrapper
 {
@@ -32,15 +29,15 @@ namespace SophiaScriptWrapper
             // controls and names from the previous build.
             foreach (Section currSection in listSections)
             {
-                currSection.ComboBoxes = new List<DComboBox>();
-                currSection.Labels = new List<DLabel>();
+                currSection.ComboBoxes = new List<ComboBox>();
+                currSection.Labels = new List<Label>();
                 currSection.LabelToolTipDict = new Dictionary<string, string>();
-                currSection.CheckBoxes = new List<DCheckBox>();
-                currSection.DictStringListChk = new Dictionary<string, List<DCheckBox>>();
+                currSection.CheckBoxes = new List<CheckBox>();
+                currSection.DictStringListChk = new Dictionary<string, List<CheckBox>>();
                 currSection.SDictStringListString = new Dictionary<string, List<string>>();
-                currSection.DictStringListCmbDOH = new Dictionary<string, List<DComboBox>>();
+                currSection.DictStringListCmbDOH = new Dictionary<string, List<ComboBox>>();
                 currSection.SelectDictStringListCmbDOH = new Dictionary<string, List<string>>();
-                currSection.DictStringListChk2PESC = new Dictionary<string, List<DCheckBox>>();
+                currSection.DictStringListChk2PESC = new Dictionary<string, List<CheckBox>>();
                 currSection.SelectDictStringListString2PESC = new Dictionary<string, List<string>>();
                 currSection.AllFunctionsList = new List<string>();
                 currSection.CommentedUnselectedList = new List<string>();
@@ -151,8 +148,8 @@ namespace SophiaScriptWrapper
 
             // A missing AppsUseLightTheme value or Personalize key yields 2, so only a stored 0 gives
             // "dark"; 1, 2 or any other number keeps "light".
-            int currentUser = (int)(Registry.GetValue("HKEY_CURRENT_USER\\Software\\Microsoft\\Windows\\CurrentVersion\\Themes\\Personalize", "AppsUseLightTheme", 2) ?? 2); // The default value is "2" because it's invalid value here on purpouse
-            if (currentUser == 0)
+            int appsUseLightTheme = (int)(Registry.GetValue("HKEY_CURRENT_USER\\Software\\Microsoft\\Windows\\CurrentVersion\\Themes\\Personalize", "AppsUseLightTheme", 2) ?? 2); // The default value is "2" because it's invalid value here on purpouse
+            if (appsUseLightTheme == 0)
             {
                 lightDarkTheme = "dark";
             }
@@ -190,28 +187,28 @@ namespace SophiaScriptWrapper
             foreach (string functionName in section.ListStringFunctionNamesOnly)
             {
                 StackPanel row = new StackPanel { Orientation = Orientation.Horizontal };
-                DLabel label = new DLabel { Content = functionName, Width = labelWidth };
+                Label label = new Label { Content = functionName, Width = labelWidth };
                 section.Labels.Add(label);
                 row.Children.Add(label);
                 if (section.DictStringBooleanSpecialFunctions[functionName])
                 {
-                    section.DictStringListChk[functionName] = new List<DCheckBox>();
+                    section.DictStringListChk[functionName] = new List<CheckBox>();
                     foreach (string arg in section.SDictStringListString[functionName])
                     {
-                        DCheckBox checkBox = new DCheckBox { Content = arg, Tag = functionName + " " + arg };
+                        CheckBox checkBox = new CheckBox { Content = arg, Tag = functionName + " " + arg };
                         section.DictStringListChk[functionName].Add(checkBox);
                         row.Children.Add(checkBox);
                     }
                 }
                 else if (section.ListStringFunctionNamesThatNeedOwnToolTip.Contains(functionName))
                 {
-                    DCheckBox checkBox = new DCheckBox { Tag = section.AllFunctionsList.Find(tag => tag.StartsWith(functionName + " ")) };
+                    CheckBox checkBox = new CheckBox { Tag = section.AllFunctionsList.Find(tag => tag.StartsWith(functionName + " ")) };
                     section.CheckBoxes.Add(checkBox);
                     row.Children.Add(checkBox);
                 }
                 else
                 {
-                    DComboBox comboBox = new DComboBox { Width = double.Parse(comboBoxWidth) };
+                    ComboBox comboBox = new ComboBox { Width = double.Parse(comboBoxWidth) };
                     comboBox.Items.Add(new ComboBoxItem { Content = sSkip, Tag = sSkip });
                     foreach (string tag in section.AllFunctionsList)
                     {
