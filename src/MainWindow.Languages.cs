@@ -30,10 +30,10 @@ namespace SophiaScriptWrapper
                     {
                         try
                         {
-                            MenuItem Mi = new MenuItem();
-                            Mi.Header = variable.Name;
+                            MenuItem menuItem = new MenuItem();
+                            menuItem.Header = variable.Name;
 
-                            SSWLanguage Q = new SSWLanguage();
+                            SSWLanguage sSWLanguage = new SSWLanguage();
                             // Enumerating a Newtonsoft JProperty yields its single value, so this
                             // body runs once for each property and lang is the definition object.
                             foreach (var lang in variable)
@@ -42,63 +42,63 @@ namespace SophiaScriptWrapper
                                 {
                                     // With dynamic access, a field missing from the JSON reads as
                                     // null, so each value falls back to an empty string.
-                                    string WindowTitle = "";
+                                    string code = "";
                                     if (lang.Code != null)
                                     {
-                                        WindowTitle = lang.Code;
+                                        code = lang.Code;
                                     }
 
-                                    string LocalizationsFolder = "";
+                                    string folder = "";
                                     if (lang.Folder != null)
                                     {
-                                        LocalizationsFolder = lang.Folder;
+                                        folder = lang.Folder;
                                     }
 
-                                    string WindowContent = "";
+                                    string widthOfWrapperInPixels = "";
                                     if (lang.WidthOfWrapperInPixels != null)
                                     {
-                                        WindowContent = lang.WidthOfWrapperInPixels;
+                                        widthOfWrapperInPixels = lang.WidthOfWrapperInPixels;
                                     }
 
-                                    string WindowFooter = "";
+                                    string heightOfWrapperInPixels = "";
                                     if (lang.HeightOfWrapperInPixels != null)
                                     {
-                                        WindowFooter = lang.HeightOfWrapperInPixels;
+                                        heightOfWrapperInPixels = lang.HeightOfWrapperInPixels;
                                     }
 
-                                    string WindowNotify = "";
+                                    string widthLabelInPixels = "";
                                     if (lang.WidthLabelInPixels != null)
                                     {
-                                        WindowNotify = lang.WidthLabelInPixels;
+                                        widthLabelInPixels = lang.WidthLabelInPixels;
                                     }
 
-                                    string ContextPanel1 = "";
+                                    string widthLabelContextTabInPixels = "";
                                     if (lang.WidthLabelContextTabInPixels != null)
                                     {
-                                        ContextPanel1 = lang.WidthLabelContextTabInPixels;
+                                        widthLabelContextTabInPixels = lang.WidthLabelContextTabInPixels;
                                     }
 
-                                    string ContextPanel2 = "";
+                                    string widthComboBoxInPixels = "";
                                     if (lang.WidthComboBoxInPixels != null)
                                     {
-                                        ContextPanel2 = lang.WidthComboBoxInPixels;
+                                        widthComboBoxInPixels = lang.WidthComboBoxInPixels;
                                     }
 
-                                    string SystemPanel1 = "";
+                                    string widthComboBoxSystemTabInPixels = "";
                                     if (lang.WidthComboBoxSystemTabInPixels != null)
                                     {
-                                        SystemPanel1 = lang.WidthComboBoxSystemTabInPixels;
+                                        widthComboBoxSystemTabInPixels = lang.WidthComboBoxSystemTabInPixels;
                                     }
 
-                                    string SMenuPanel1 = "";
+                                    string widthComboBoxStartMenuTabInPixels = "";
                                     if (lang.WidthComboBoxStartMenuTabInPixels != null)
                                     {
-                                        SMenuPanel1 = lang.WidthComboBoxStartMenuTabInPixels;
+                                        widthComboBoxStartMenuTabInPixels = lang.WidthComboBoxStartMenuTabInPixels;
                                     }
 
                                     // Layout sizes are kept as strings, exactly as the JSON gives
                                     // them.
-                                    Q = new SSWLanguage(WindowTitle, LocalizationsFolder, WindowContent, WindowFooter, WindowNotify, ContextPanel1, ContextPanel2, SystemPanel1, SMenuPanel1);
+                                    sSWLanguage = new SSWLanguage(code, folder, widthOfWrapperInPixels, heightOfWrapperInPixels, widthLabelInPixels, widthLabelContextTabInPixels, widthComboBoxInPixels, widthComboBoxSystemTabInPixels, widthComboBoxStartMenuTabInPixels);
                                 } catch (Exception ex)
                                 {
                                     // A failing definition is reported, and the remaining
@@ -106,14 +106,14 @@ namespace SophiaScriptWrapper
                                     // failures at property and object level in the same way.
                                     ModernWpf.MessageBox.Show("Error: " + lang.ToString() + " : " + ex.Message.ToString());
                                 }
-                                // Q starts as a default SSWLanguage, so the handler and the list
-                                // always receive an object, even when reading the definition
-                                // throws.
-                                Mi.Click += Q.LanguageFunction;
+                                // sSWLanguage starts as a default SSWLanguage, so the handler
+                                // and the list always receive an object, even when reading the
+                                // definition throws.
+                                menuItem.Click += sSWLanguage.LanguageFunction;
                                 // The list and the menu are filled in the same step, so their
                                 // entries stay in the same order.
-                                listSSWLanguage.Add(Q);
-                                this.menuLanguage.Items.Add(Mi);
+                                listSSWLanguage.Add(sSWLanguage);
+                                this.menuLanguage.Items.Add(menuItem);
                             }
                         } catch (Exception ex)
                         {
