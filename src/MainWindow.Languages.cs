@@ -104,7 +104,7 @@ namespace SophiaScriptWrapper
                                     // A failing definition is reported, and the remaining
                                     // definitions are still read. The outer handlers report
                                     // failures at property and object level in the same way.
-                                    ModernWpf.MessageBox.Show("Error: " + lang.ToString() + " : " + ex.Message.ToString());
+                                    ModernWpf.MessageBox.Show("Error: " + lang.ToString() + " : " + ex.Message);
                                 }
                                 // sSWLanguage starts as a default SSWLanguage, so the handler
                                 // and the list always receive an object, even when reading the
@@ -117,12 +117,12 @@ namespace SophiaScriptWrapper
                             }
                         } catch (Exception ex)
                         {
-                            ModernWpf.MessageBox.Show("Error: " + variable.ToString() + " : " + ex.Message.ToString());
+                            ModernWpf.MessageBox.Show("Error: " + variable.ToString() + " : " + ex.Message);
                         }
                     }
                 } catch (Exception ex)
                 {
-                    ModernWpf.MessageBox.Show("Error: " + languageMenu.ToString() + " : " + ex.Message.ToString());
+                    ModernWpf.MessageBox.Show("Error: " + languageMenu.ToString() + " : " + ex.Message);
                 }
             }
         }

@@ -102,49 +102,49 @@ namespace SophiaScriptWrapper
             menuAccessibility.Items.Clear();
             listMenuItemAS = new List<MenuItem>();
             listSSWAccessibilityScale.Clear();
-            foreach (var item in arrayJSONWAS)
+            foreach (var languages in arrayJSONWAS)
             {
                 try
                 {
-                    foreach (var item2 in item)
+                    foreach (var language in languages)
                     {
                         try
                         {
-                            foreach (var item3 in item2)
+                            foreach (var scales in language)
                             {
-                                foreach (var item4 in item3)
+                                foreach (var scale in scales)
                                 {
-                                    // One scale entry is added for each item4. If every inner step
-                                    // fails, or item4 has no children, the default instance is
+                                    // One scale entry is added for each scale. If every inner step
+                                    // fails, or scale has no children, the default instance is
                                     // added.
                                     SSWAccessibilityScale sSWAccessibilityScale = new SSWAccessibilityScale();
-                                    foreach (var item5 in item4)
+                                    foreach (var scaleValues in scale)
                                     {
                                         try
                                         {
-                                            string text = "";
-                                            string text2 = "";
-                                            string text3 = "";
+                                            string code = "";
+                                            string header = "";
+                                            string heightAdjustInPixels = "";
                                             // The language code comes from the property name at
                                             // the second level, trimmed.
-                                            text = item2.Name.ToString().Trim();
-                                            if (item4.Name != null)
+                                            code = language.Name.Trim();
+                                            if (scale.Name != null)
                                             {
-                                                text2 = item4.Name;
+                                                header = scale.Name;
                                             }
-                                            if (item5.HeightAdjustInPixels != null)
+                                            if (scaleValues.HeightAdjustInPixels != null)
                                             {
-                                                text3 = item5.HeightAdjustInPixels;
+                                                heightAdjustInPixels = scaleValues.HeightAdjustInPixels;
                                             }
-                                            // Each pass through item5 replaces the entry, so only
-                                            // the last item5 that succeeds is kept.
-                                            sSWAccessibilityScale = new SSWAccessibilityScale(text, text2, text3);
+                                            // Each pass through scaleValues replaces the entry, so only
+                                            // the last scaleValues that succeeds is kept.
+                                            sSWAccessibilityScale = new SSWAccessibilityScale(code, header, heightAdjustInPixels);
                                         }
                                         catch (Exception ex)
                                         {
                                             // A bad inner record is reported and skipped, and the
                                             // loop carries on with the next one.
-                                            ModernWpf.MessageBox.Show("Error: " + item3.ToString() + " : " + ex.Message.ToString());
+                                            ModernWpf.MessageBox.Show("Error: " + scales.ToString() + " : " + ex.Message);
                                         }
                                     }
                                     listSSWAccessibilityScale.Add(sSWAccessibilityScale);
@@ -153,13 +153,13 @@ namespace SophiaScriptWrapper
                         }
                         catch (Exception ex)
                         {
-                            ModernWpf.MessageBox.Show("Error: " + item2.ToString() + " : " + ex.Message.ToString());
+                            ModernWpf.MessageBox.Show("Error: " + language.ToString() + " : " + ex.Message);
                         }
                     }
                 }
                 catch (Exception ex)
                 {
-                    ModernWpf.MessageBox.Show("Error: " + item.ToString() + " : " + ex.Message.ToString());
+                    ModernWpf.MessageBox.Show("Error: " + languages.ToString() + " : " + ex.Message);
                 }
             }
             // The language is read and the current scale is set to 100 before the menu is built,
@@ -177,26 +177,26 @@ namespace SophiaScriptWrapper
             {
                 // An entry is shown when its code matches the system language after trimming both
                 // sides.
-                if (OSLanguage.Trim() == item.Code.ToString().Trim())
+                if (OSLanguage.Trim() == item.Code.Trim())
                 {
                     MenuItem menuItem = new MenuItem();
-                    string text = "";
+                    string header;
                     // The header must parse as an integer, or int.Parse throws. Below 100 it is
                     // labelled as a scale down, exactly 100 as normal, and above 100 as a scale
                     // up. For example, "125" becomes sScaleUp followed by " 125%".
-                    if (int.Parse(item.Header.ToString()) < 100)
+                    if (int.Parse(item.Header) < 100)
                     {
-                        text = text + sScaleDown + " " + item.Header.ToString() + "%";
+                        header = sScaleDown + " " + item.Header + "%";
                     }
-                    else if (int.Parse(item.Header.ToString()) == 100)
+                    else if (int.Parse(item.Header) == 100)
                     {
-                        text = text + sScale + " " + item.Header.ToString() + "%";
+                        header = sScale + " " + item.Header + "%";
                     }
                     else
                     {
-                        text = text + sScaleUp + " " + item.Header.ToString() + "%";
+                        header = sScaleUp + " " + item.Header + "%";
                     }
-                    menuItem.Header = text;
+                    menuItem.Header = header;
                     menuItem.DataContext = item;
                     // The clicked item's DataContext is its scale entry, so the handler can read
                     // the chosen entry from it.
@@ -209,29 +209,29 @@ namespace SophiaScriptWrapper
                     // Any entry whose code differs from the system language is still shown when
                     // its code is "en", so English entries appear next to entries in the system
                     // language.
-                    if (!("en" == item.Code.ToString().Trim()))
+                    if (item.Code.Trim() != "en")
                     {
                         continue;
                     }
-                    MenuItem menuItem2 = new MenuItem();
-                    string text2 = "";
-                    if (int.Parse(item.Header.ToString()) < 100)
+                    MenuItem menuItem = new MenuItem();
+                    string header;
+                    if (int.Parse(item.Header) < 100)
                     {
-                        text2 = text2 + sScaleDown + " " + item.Header.ToString() + "%";
+                        header = sScaleDown + " " + item.Header + "%";
                     }
-                    else if (int.Parse(item.Header.ToString()) == 100)
+                    else if (int.Parse(item.Header) == 100)
                     {
-                        text2 = text2 + sScale + " " + item.Header.ToString() + "%";
+                        header = sScale + " " + item.Header + "%";
                     }
                     else
                     {
-                        text2 = text2 + sScaleUp + " " + item.Header.ToString() + "%";
+                        header = sScaleUp + " " + item.Header + "%";
                     }
-                    menuItem2.Header = text2;
-                    menuItem2.DataContext = item;
-                    menuItem2.Click += item.AccessibilityScaleFunction;
-                    menuAccessibility.Items.Add(menuItem2);
-                    listMenuItemAS.Add(menuItem2);
+                    menuItem.Header = header;
+                    menuItem.DataContext = item;
+                    menuItem.Click += item.AccessibilityScaleFunction;
+                    menuAccessibility.Items.Add(menuItem);
+                    listMenuItemAS.Add(menuItem);
                 }
             }
         }
