@@ -6,8 +6,6 @@ namespace SophiaScriptWrapper
 {
 	public partial class MainWindow
 	{
-		////////////////////////////////////////////////// METHOD
-
 		private void SetCurrentSSWAccessibilityScaleTo100()
 		{
 			foreach (MenuItem menuItemAS in listMenuItemAS)
